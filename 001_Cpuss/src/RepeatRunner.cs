@@ -14,8 +14,6 @@ namespace Cpuss
 
         public RepeatRunner(int small, int medium, int large, IStrategy strategy, int repeat, int window)
         {
-            if (strategy == null)
-                throw new ArgumentNullException("strategy");
             if (small + medium + large < 1)
                 throw new ArgumentException("A run needs at least one process.");
             if (repeat < 1)

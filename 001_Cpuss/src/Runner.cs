@@ -14,11 +14,6 @@ namespace Cpuss
 
         public Runner(IEnumerable<Process> processLoad, IStrategy strategy)
         {
-            if (processLoad == null)
-                throw new ArgumentNullException("processLoad");
-            if (strategy == null)
-                throw new ArgumentNullException("strategy");
-
             _processLoad = new List<Process>(processLoad);
             _strategy = strategy;
         }

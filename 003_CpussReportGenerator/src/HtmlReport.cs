@@ -17,8 +17,6 @@ namespace Cpuss.ReportGenerator
 
         public HtmlReport(RepeatRunner runner, string report, string outdir)
         {
-            if (runner == null)
-                throw new ArgumentNullException("runner");
             if (report == null)
                 throw new ArgumentNullException("report");
             if (outdir == null)
