@@ -18,8 +18,6 @@ namespace Cpuss
                 throw new ArgumentException("A run needs at least one process.");
             if (repeat < 1)
                 throw new ArgumentOutOfRangeException("repeat");
-            if (window < 1)
-                throw new ArgumentOutOfRangeException("window");
 
             Small = small;
             Medium = medium;
