@@ -29,10 +29,8 @@ namespace Cpuss.Strategies
                                            .OrderBy(x => x.BurstTime - x.Data.UtilizedCpuTime)
                                            .First();
 
-                    var data = process.Data;
-
                     // First execution of that process?
-                    if (data.UtilizedCpuTime == 0)
+                    if (process.Data.UtilizedCpuTime == 0)
                     {
                         // Start it.
                         process.StartTime = runner.Time;
