@@ -33,16 +33,16 @@ namespace Cpuss.ReportGenerator
         /// </summary>
         public void Parse()
         {
-            foreach (var t in _inputStream)
+            foreach (var flag in _inputStream)
             {
-                if (IsCorrectForm(t))
-                    ProcessFlag(t);
+                if (IsCorrectForm(flag))
+                    ProcessFlag(flag);
                 else
                     throw new ArgumentException(
                         string.Format(
                             CultureInfo.InvariantCulture,
                             "The flag: {0} is in an incorrect format",
-                            t));
+                            flag));
             }
         }
 
